@@ -48,7 +48,7 @@ namespace SecuritySetupPlugin
         {
             get
             {
-                return null;
+                return this;
             }
         }
 
@@ -93,6 +93,11 @@ namespace SecuritySetupPlugin
 
         private void ThisPage_Loaded(object sender, RoutedEventArgs e)
         {
+            PluginPageViewModel viewModel = this.DataContext as PluginPageViewModel;
+            if (viewModel != null)
+            {
+                viewModel.Load();
+            }
         }
 
         /// <summary>

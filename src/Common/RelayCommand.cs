@@ -33,9 +33,9 @@ namespace SecuritySetupPlugin.Common
         public bool CanExecute(object parameter)
         {
             // True when there is no model or it is not busy; the predicate must also pass.
-            var asyncModelBusy = (_asyncModel == null) || !_asyncModel.IsBusy;
+            var asyncModelIdle = (_asyncModel == null) || !_asyncModel.IsBusy;
             var canExecute = (_canExecute == null) || _canExecute(parameter);
-            return asyncModelBusy && canExecute;
+            return asyncModelIdle && canExecute;
         }
 
         public event EventHandler CanExecuteChanged;

@@ -55,16 +55,16 @@ namespace SecuritySetupPlugin.Common
 
         public static void Invoke(Action action)
         {
-            var dispatchObject = Application.Current.Dispatcher;
+            var dispatcher = Application.Current.Dispatcher;
             // Runs inline on the UI thread or without a dispatcher; otherwise blocks until the
             // dispatcher has run it.
-            if (dispatchObject == null || dispatchObject.CheckAccess())
+            if (dispatcher == null || dispatcher.CheckAccess())
             {
                 action();
             }
             else
             {
-                dispatchObject.Invoke(action);
+                dispatcher.Invoke(action);
             }
         }
 

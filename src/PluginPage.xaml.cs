@@ -113,10 +113,10 @@ namespace SecuritySetupPlugin
                 if (viewModel.NextCommand != null)
                 {
                     // Only a RelayCommand can raise the event; any other command is left alone.
-                    Common.RelayCommand RCommand = viewModel.NextCommand as Common.RelayCommand;
-                    if (RCommand != null) 
+                    Common.RelayCommand relayCommand = viewModel.NextCommand as Common.RelayCommand;
+                    if (relayCommand != null) 
                     {
-                        RCommand.RaiseCanExecuteChanged();
+                        relayCommand.RaiseCanExecuteChanged();
                     }
                 }
             }
